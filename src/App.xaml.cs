@@ -1,29 +1,22 @@
 using System;
-using MelviRia.Constants;
 using Syncfusion.Licensing;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using MelviRia.Mock;
-using MelviRia.Services;
 using Prism;
 using Prism.Ioc;
 using MelviRia.ViewModels;
-using MelviRia.Pages;
 using MelviRia.DependencyServices;
 using MelviRia.Helpers;
 using Prism.Unity;
-using MelviRia.Services.Auth;
-using MelviRia.Services.Lugas;
-using Plugin.Settings;
-using MelviRia.Models.StaticModels;
-using MelviRia.ViewModels.Filter;
-using MelviRia.ViewModels.Profile;
-using Microsoft.AppCenter;
-using Microsoft.AppCenter.Crashes;
-using MelviRia.Services.QrCode;
-using MelviRia.Services.Trips;
-using MelviRia.Services.TripUser;
-using MelviRia.Services.FbServices;
+using MelviRia.Views;
+using MelviRia.Views.ContentViews;
+using MelviRia.Views.CopounViews;
+using MelviRia.Views.ErrorsViews;
+using MelviRia.Views.MainViews;
+using MelviRia.Views.OffersViews;
+using MelviRia.Views.Payment;
+using MelviRia.Views.UserViews;
+using MelviRia.Wrapper;
 
 namespace MelviRia
 {
@@ -63,6 +56,36 @@ namespace MelviRia
             }
 
             await NavigationService.NavigateAsync(@"MasterPage");
+        }
+
+        /// <summary>
+        /// Every page under the name the view models navigate to, with its view model where the
+        /// page's namespace does not give it.
+        /// </summary>
+        protected override void RegisterTypes(IContainerRegistry containerRegistry)
+        {
+            containerRegistry.Register<IWrapper, Wrapper.Wrapper>();
+
+            containerRegistry.RegisterForNavigation<NavigationPage>();
+            containerRegistry.RegisterForNavigation<MasterPage>();
+            containerRegistry.RegisterForNavigation<MainPage>();
+            containerRegistry.RegisterForNavigation<LogInPage, LogInPageViewModel>();
+            containerRegistry.RegisterForNavigation<ResetPasswordPage, ResetPasswordPageViewModel>();
+            containerRegistry.RegisterForNavigation<AccountVerificationSubmit, AccountVerificationSubmitViewModel>();
+            containerRegistry.RegisterForNavigation<OffersMainPage, OffersMainPageViewModel>();
+            containerRegistry.RegisterForNavigation<AddCopounPage, AddCopounPageViewModel>();
+            containerRegistry.RegisterForNavigation<AddCopounInfoPage, AddCopounInfoPageViewModel>();
+            containerRegistry.RegisterForNavigation<AddCopounTermsPage>();
+            containerRegistry.RegisterForNavigation<AddCopounPreviewPage, AddCopounPreviewPageViewModel>();
+            containerRegistry.RegisterForNavigation<AuthenticationFailPage>();
+            containerRegistry.RegisterForNavigation<GeneralErrorPage>();
+            containerRegistry.RegisterForNavigation<LoginFailPage>();
+            containerRegistry.RegisterForNavigation<ProfilePage>();
+            containerRegistry.RegisterForNavigation<ContactUsPage>();
+            containerRegistry.RegisterForNavigation<PaymentMethodsPage, PaymentMethodsPageViewModel>();
+            containerRegistry.RegisterForNavigation<AddNewCardPage, AddNewCardPageViewModel>();
+            containerRegistry.RegisterForNavigation<RedeemPage, RedeemPageViewModel>();
+            containerRegistry.RegisterForNavigation<CheckOutPagePage, CheckOutPagePageViewModel>();
         }
     }
 }

@@ -1,5 +1,6 @@
 using MelviRia.Helpers;
 using MelviRia.Views;
+using MelviRia.Views.Payment;
 using Prism.Commands;
 using Prism.Navigation;
 using Prism.Services;

@@ -6,6 +6,16 @@ namespace MelviRia.Views
 {
     public partial class MasterPage : global::Xamarin.Forms.MasterDetailPage
     {
+        private global::Xamarin.Forms.ContentPage slideMenu;
+        private global::MelviRia.Views.MainPage defaultView;
+
+        private void __InitComponentRuntime()
+        {
+            global::Xamarin.Forms.Xaml.Extensions.LoadFromXaml(this, typeof(MasterPage));
+            slideMenu = global::Xamarin.Forms.NameScopeExtensions.FindByName<global::Xamarin.Forms.ContentPage>(this, "slideMenu");
+            defaultView = global::Xamarin.Forms.NameScopeExtensions.FindByName<global::MelviRia.Views.MainPage>(this, "defaultView");
+        }
+
         /// <summary>
         /// Uses the runtime XAML loader when available; otherwise builds the menu page in code.
         /// </summary>

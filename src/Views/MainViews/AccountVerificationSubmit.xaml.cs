@@ -1,5 +1,3 @@
-using MelviRia.ViewModels.BaseViewModels;
-using MelviRia.ViewModels.UserViewModels;
 using Prism.Mvvm;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

@@ -2,6 +2,7 @@ using System.Runtime.CompilerServices;
 using Prism.Navigation;
 using Prism.Services;
 using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
 
 namespace MelviRia.Views.Payment
 {

@@ -1,4 +1,5 @@
 using System;
+using MelviRia.Models;
 using MelviRia.ViewModels;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
@@ -17,9 +18,9 @@ namespace MelviRia.Views.Payment
 
 		{
 
-			// Assumes the autowired BindingContext is a RedeemPageViewModel; checkout gets null,
-			// not the tapped item.
-			await (BindingContext as RedeemPageViewModel).GoToCheckOut(null);
+			// Assumes the autowired BindingContext is a RedeemPageViewModel; checkout gets the
+			// tapped card.
+			await (BindingContext as RedeemPageViewModel).GoToCheckOut(e.Item as PaymentMethodModel);
 
 		}
 

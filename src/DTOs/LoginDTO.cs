@@ -1,0 +1,9 @@
+namespace MelviRia.DTOs
+{
+    public class LoginDTO
+    {
+        public string Email { get; set; }
+
+        public string Password { get; set; }
+    }
+}

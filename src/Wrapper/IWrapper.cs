@@ -1,0 +1,11 @@
+using System.Collections.Generic;
+using MelviRia.DTOs;
+using MelviRia.Models;
+
+namespace MelviRia.Wrapper
+{
+    public interface IWrapper
+    {
+        List<CouponModel> ConvertFromCouponDTOToCouponModel(List<CouponDTO> coupons);
+    }
+}
