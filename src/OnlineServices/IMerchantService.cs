@@ -9,5 +9,8 @@ namespace MelviRia.OnlineServices
         /// <summary>Result: false when the mail is already registered.</summary>
         [Post("/api/Merchant/RegistNewMerchant")]
         Task<Metadata<bool>> RegistNewMerchant([Body] MerchantDTO merchant);
+
+        [Post("/api/Merchant/ContactUs")]
+        Task<Metadata<bool>> ContactUs([Body] ContactUsDTO message);
     }
 }
