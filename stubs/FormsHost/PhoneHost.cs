@@ -53,6 +53,11 @@ namespace FormsHost
                 App = new App();
                 App.DescendantAdded += (sender, e) => PrintPage(e.Element as Page);
                 App.ModalPushed += (sender, e) => PrintPages(e.Modal);
+                App.PropertyChanged += (sender, e) =>
+                {
+                    if (e.PropertyName == nameof(Application.MainPage))
+                        PrintPages(App.MainPage);
+                };
                 PrintPages(App.MainPage);
             });
         }

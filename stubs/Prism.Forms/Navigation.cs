@@ -108,15 +108,25 @@ namespace Prism.Navigation
                 (page.BindingContext as INavigatedAware)?.OnNavigatedTo(parameters);
         }
 
+        /// <summary>
+        /// Pops this page from its NavigationPage, or, when it is modal, closes it with the modal
+        /// pages above it; the view model of each page closed is destroyed.
+        /// </summary>
         public async Task GoBackAsync()
         {
-            Page popped = null;
             if (_page?.Parent is NavigationPage navigationPage && navigationPage.Navigation.NavigationStack.Count > 1)
-                popped = await navigationPage.PopAsync();
-            else if (_page != null && AppNavigation.ModalStack.Contains(PageUtilities.GetRootPage(_page)))
-                popped = await AppNavigation.PopModalAsync();
-            if (popped != null)
-                (PageUtilities.GetCurrentPage(popped).BindingContext as IDestructible)?.Destroy();
+            {
+                Destroy(await navigationPage.PopAsync());
+                return;
+            }
+            var root = _page == null ? null : PageUtilities.GetRootPage(_page);
+            while (root != null && AppNavigation.ModalStack.Contains(root))
+                Destroy(await AppNavigation.PopModalAsync());
+        }
+
+        private static void Destroy(Page page)
+        {
+            (PageUtilities.GetInnerPage(page).BindingContext as IDestructible)?.Destroy();
         }
     }
 }
@@ -126,9 +136,11 @@ namespace Prism.Common
     public static class PageUtilities
     {
         /// <summary>The page the user sees: the top modal, else the main page, through its detail and navigation stack.</summary>
-        public static Page GetCurrentPage(Page mainPage)
+        public static Page GetCurrentPage(Page mainPage) => GetInnerPage(mainPage.Navigation.ModalStack.LastOrDefault() ?? mainPage);
+
+        /// <summary>The page shown inside this one: its detail, through its navigation stack.</summary>
+        public static Page GetInnerPage(Page page)
         {
-            var page = mainPage.Navigation.ModalStack.LastOrDefault() ?? mainPage;
             while (true)
             {
                 if (page is MasterDetailPage masterDetailPage)
