@@ -123,9 +123,9 @@ namespace MelviRia.ViewModels
                         // Each list is replaced with a new instance rather than cleared. That is
                         // why each one needs its own change notice below before bindings see it.
                         // DateTime.Now is read again for every coupon. Example: a coupon valid
-                        // from tomorrow to next week goes to the active list. One that ran from
+                        // from yesterday to next week goes to the active list. One that ran from
                         // last month to yesterday goes to the paused list.
-                        ActiveOffersList = new ObservableCollection<CouponModel>(coupons.Where(x => x.ValidTo >= DateTime.Now && x.ValidFrom >= DateTime.Now));
+                        ActiveOffersList = new ObservableCollection<CouponModel>(coupons.Where(x => x.ValidTo >= DateTime.Now && x.ValidFrom <= DateTime.Now));
                         PausedOffersList = new ObservableCollection<CouponModel>(coupons.Where(x => x.ValidTo <= DateTime.Now && x.ValidFrom <= DateTime.Now));
                         // A coupon whose ValidFrom equals ValidTo matches both this filter and the
                         // draft filter. It may also match one of the two lists above.

@@ -682,7 +682,7 @@ namespace MelviRia.Views.OffersViews
                 var TitleLabel = new Label()
                 {
                     FontAttributes = FontAttributes.Bold,
-                    FontSize = Device.GetNamedSize(NamedSize.Small, (Label)null),
+                    FontSize = Device.GetNamedSize(NamedSize.Small, typeof(Label)),
                     HorizontalOptions = LayoutOptions.Start,
                     HorizontalTextAlignment = TextAlignment.Start,
                     LineBreakMode = LineBreakMode.TailTruncation,
@@ -703,7 +703,7 @@ namespace MelviRia.Views.OffersViews
                 var MerchantLabel = new Label()
                 {
                     FontAttributes = FontAttributes.Bold,
-                    FontSize = Device.GetNamedSize(NamedSize.Small, (Label)null),
+                    FontSize = Device.GetNamedSize(NamedSize.Small, typeof(Label)),
                     HorizontalOptions = LayoutOptions.StartAndExpand,
                     VerticalOptions = LayoutOptions.CenterAndExpand,
                 };
