@@ -29,7 +29,7 @@ namespace MelviRia.Tests
     public class AppFixture : IDisposable
     {
         private readonly StringWriter _output = new StringWriter();
-        private readonly WebApplication _service;
+        private WebApplication _service;
 
         public AppFixture()
         {
@@ -48,6 +48,25 @@ namespace MelviRia.Tests
         public HttpClient Http { get; } = new HttpClient { BaseAddress = new Uri(ConstantValues.TeltenoServiceUrl) };
 
         public void Dispose() => _service.StopAsync().GetAwaiter().GetResult();
+
+        /// <summary>Runs the action while the service is unreachable; it keeps what it held.</summary>
+        public void WhileServiceIsDown(Action action)
+        {
+            _service.StopAsync().GetAwaiter().GetResult();
+            try
+            {
+                action();
+            }
+            finally
+            {
+                _service = Service.Create(ConstantValues.TeltenoServiceUrl, line => { });
+                _service.StartAsync().GetAwaiter().GetResult();
+            }
+        }
+
+        /// <summary>Sets a value the page on screen binds, as typing into its entry does.</summary>
+        public void Set(string name, object value) =>
+            Host.MainThread.Invoke(() => Host.CurrentPage.BindingContext.GetType().GetProperty(name).SetValue(Host.CurrentPage.BindingContext, value));
 
         /// <summary>A clean start: no stored values, the network on, the app opened again.</summary>
         public void Reset()
