@@ -21,8 +21,6 @@ namespace MelviRia.Helpers
 
         public object ProvideValue(IServiceProvider serviceProvider)
         {
-            if (Text == null)
-                return string.Empty;
             return ResourceManager.GetString(Text, new CultureInfo(Settings.CurrentLanguage)) ?? Text;
         }
     }

@@ -53,10 +53,14 @@ namespace FormsHost
                 App = new App();
                 App.DescendantAdded += (sender, e) => PrintPage(e.Element as Page);
                 App.ModalPushed += (sender, e) => PrintPages(e.Modal);
-                App.PropertyChanged += (sender, e) =>
+                App.PropertyChanged += async (sender, e) =>
                 {
-                    if (e.PropertyName == nameof(Application.MainPage))
-                        PrintPages(App.MainPage);
+                    if (e.PropertyName != nameof(Application.MainPage))
+                        return;
+                    // A new main page replaces the whole window: the modal pages above the old one go.
+                    while (App.MainPage.Navigation.ModalStack.Count > 0)
+                        await App.MainPage.Navigation.PopModalAsync(false);
+                    PrintPages(App.MainPage);
                 };
                 PrintPages(App.MainPage);
             });

@@ -24,7 +24,6 @@ namespace Syncfusion.XForms.TabView
         public double StrokeThickness { get; set; }
     }
 
-    [ContentProperty(nameof(Content))]
     public class SfTabItem : ContentView
     {
         public string Title { get; set; }

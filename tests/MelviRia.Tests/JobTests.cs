@@ -293,6 +293,7 @@ namespace MelviRia.Tests
         [Fact]
         public void Language_relabels_the_app_turns_it_right_to_left_and_is_kept()
         {
+            app.SignIn(Mail());
             app.Do("ChangeLanguageCommand FR");
             app.Until(() => app.Host.CurrentPage.Title == "Accueil", "French home page");
             Assert.Contains("Déconnexion", Labels(app.OnMain(() => ((MasterPage)app.Host.App.MainPage).Master)));
