@@ -9,7 +9,6 @@ using MelviRia.DependencyServices;
 using MelviRia.Helpers;
 using Prism.Unity;
 using MelviRia.Views;
-using MelviRia.Views.ContentViews;
 using MelviRia.Views.CopounViews;
 using MelviRia.Views.ErrorsViews;
 using MelviRia.Views.MainViews;

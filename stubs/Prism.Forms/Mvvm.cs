@@ -37,8 +37,6 @@ namespace Prism.Mvvm
                         ViewModelLocationProvider.AutoWireViewModelChanged(view, (v, viewModel) => ((BindableObject)v).BindingContext = viewModel);
                 });
 
-        public static bool GetAutowireViewModel(BindableObject view) => (bool)view.GetValue(AutowireViewModelProperty);
-
         public static void SetAutowireViewModel(BindableObject view, bool value) => view.SetValue(AutowireViewModelProperty, value);
     }
 

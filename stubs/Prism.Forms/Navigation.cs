@@ -11,8 +11,6 @@ namespace Prism.Navigation
 {
     public interface INavigationParameters
     {
-        void Add(string key, object value);
-
         T GetValue<T>(string key);
     }
 
@@ -23,8 +21,6 @@ namespace Prism.Navigation
 
     public interface INavigatedAware
     {
-        void OnNavigatedFrom(INavigationParameters parameters);
-
         void OnNavigatedTo(INavigationParameters parameters);
     }
 
