@@ -37,6 +37,9 @@ namespace Prism.Mvvm
                         ViewModelLocationProvider.AutoWireViewModelChanged(view, (v, viewModel) => ((BindableObject)v).BindingContext = viewModel);
                 });
 
+        /// <summary>XAML sets an attached property through its getter and setter pair.</summary>
+        public static bool GetAutowireViewModel(BindableObject view) => (bool)view.GetValue(AutowireViewModelProperty);
+
         public static void SetAutowireViewModel(BindableObject view, bool value) => view.SetValue(AutowireViewModelProperty, value);
     }
 
