@@ -305,6 +305,9 @@ namespace MelviRia.Tests
             Assert.Equal(FlowDirection.RightToLeft, app.OnMain(() => app.Host.App.MainPage.FlowDirection));
             Assert.Equal(FlowDirection.RightToLeft, app.OnMain(() => app.Host.CurrentPage.FlowDirection));
             Assert.Equal("ar", Settings.CurrentLanguage);
+            app.Do("GoToAddCopounPageCommand");
+            app.UntilPage<AddCopounPage>();
+            Assert.Equal(180d, app.OnMain(() => AppFixture.Descendants(app.Host.CurrentPage).OfType<Image>().Max(image => image.RotationY)));
 
             app.Host.Restart();
             Assert.Equal("الرئيسية", app.Current.Title);
