@@ -21,7 +21,6 @@ namespace Prism.Navigation
 
     public interface INavigatedAware
     {
-        void OnNavigatedTo(INavigationParameters parameters);
     }
 
     public interface INavigatingAware
@@ -99,9 +98,6 @@ namespace Prism.Navigation
                 await parentNavigation.PushAsync(created[0], animated);
             else
                 await AppNavigation.PushModalAsync(created[0], animated);
-
-            foreach (var page in created)
-                (page.BindingContext as INavigatedAware)?.OnNavigatedTo(parameters);
         }
 
         /// <summary>
