@@ -71,6 +71,7 @@ namespace MelviRia
             containerRegistry.RegisterForNavigation<LogInPage, LogInPageViewModel>();
             containerRegistry.RegisterForNavigation<RegistrationPage, RegistrationPageViewModel>();
             containerRegistry.RegisterForNavigation<ResetPasswordPage, ResetPasswordPageViewModel>();
+            containerRegistry.RegisterForNavigation<AccountVerification, AccountVerificationViewModel>();
             containerRegistry.RegisterForNavigation<AccountVerificationSubmit, AccountVerificationSubmitViewModel>();
             containerRegistry.RegisterForNavigation<OffersMainPage, OffersMainPageViewModel>();
             containerRegistry.RegisterForNavigation<AddCopounPage, AddCopounPageViewModel>();

@@ -32,6 +32,10 @@ namespace MelviRia.ViewModels
 
         public ICommand GoToCustomerFBPageCommand { get; set; }
 
+        public ICommand GoToRedeemPageCommand { get; set; }
+
+        public ICommand GoToAccountVerificationPageCommand { get; set; }
+
         #endregion
 
         #region Constructor
@@ -79,6 +83,16 @@ namespace MelviRia.ViewModels
             {
                 await GoToCustomerFBPage();
             });
+
+            GoToRedeemPageCommand = new DelegateCommand(async () =>
+            {
+                await GoToRedeemPage();
+            });
+
+            GoToAccountVerificationPageCommand = new DelegateCommand(async () =>
+            {
+                await NavigationService.NavigateAsync("AccountVerification", null, useModalNavigation: true, true);
+            });
         }
 
         private async Task GoToOffersPage()
@@ -94,6 +108,18 @@ namespace MelviRia.ViewModels
 
 
             await NavigationService.NavigateAsync("OffersMainPage", null, useModalNavigation: true, true);
+        }
+
+        private async Task GoToRedeemPage()
+        {
+            if (!Settings.IsLoggedIn)
+            {
+                await NavigationService.NavigateAsync("LogInPage", null, useModalNavigation: true, true);
+
+                return;
+            }
+
+            await NavigationService.NavigateAsync("RedeemPage", null, useModalNavigation: true, true);
         }
 
         private async Task GoToAddCopounPage()

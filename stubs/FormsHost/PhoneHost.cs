@@ -69,7 +69,7 @@ namespace FormsHost
         /// <summary>
         /// One line of input: "Name [argument]" runs that command of the page the user sees (or of
         /// a page holding it, such as the side menu), "Name=value" sets a value the page binds,
-        /// "network on|off" switches the device's network.
+        /// "network on|off" switches the device's network, "tap list row" taps a row of the named list.
         /// </summary>
         public void Execute(string line)
         {
@@ -81,6 +81,12 @@ namespace FormsHost
                 if (words[0] == "network")
                 {
                     Xamarin.Essentials.Connectivity.Switch(words.ElementAtOrDefault(1) == "off" ? Xamarin.Essentials.NetworkAccess.None : Xamarin.Essentials.NetworkAccess.Internet);
+                    return;
+                }
+                if (words[0] == "tap")
+                {
+                    var row = words[1].Split(' ');
+                    CurrentPage.FindByName<ListView>(row[0]).NotifyRowTapped(int.Parse(row[1]));
                     return;
                 }
                 var assignment = line.Split(new[] { '=' }, 2);

@@ -13,6 +13,7 @@ using MelviRia.Views.OffersViews;
 using MelviRia.Views.Payment;
 using MelviRia.Views.UserViews;
 using Prism.Navigation;
+using Syncfusion.SfBusyIndicator.XForms;
 using Syncfusion.SfPicker.XForms;
 using Syncfusion.XForms.TabView;
 using Xamarin.Forms;
@@ -396,11 +397,16 @@ namespace MelviRia.Tests
         [Fact]
         public void Checkout_takes_the_tapped_card_and_steps_the_quantity()
         {
+            app.Do("GoToRedeemPageCommand");
+            app.UntilPage<LogInPage>();
+            app.Do("GoBackCommand");
             app.SignIn(Mail());
             app.Do("GoToPaymentPageCommand");
             app.UntilPage<PaymentMethodsPage>();
             SaveCard("5500000000005678");
-            Open("RedeemPage");
+            app.Do("GoBackCommand");
+            app.UntilPage<MainPage>();
+            app.Do("GoToRedeemPageCommand");
             app.UntilPage<RedeemPage>();
 
             app.OnMain(() => { app.Host.CurrentPage.FindByName<ListView>("paymentsList").NotifyRowTapped(0); return 0; });
@@ -439,7 +445,10 @@ namespace MelviRia.Tests
         [Fact]
         public void Account_verification_shows_the_verified_view_then_opens_the_app()
         {
-            Open("AccountVerificationSubmit");
+            app.Do("GoToAccountVerificationPageCommand");
+            app.UntilPage<AccountVerification>();
+            app.Do("LoadingCommand");
+            Assert.True(app.OnMain(() => AppFixture.Descendants(app.Host.CurrentPage).OfType<SfBusyIndicator>().Single().IsBusy));
             app.UntilPage<AccountVerificationSubmit>();
             var verified = app.OnMain(() => AppFixture.Descendants(app.Host.CurrentPage).OfType<AccountVerified>().Single());
             Assert.False(app.OnMain(() => verified.IsVisible));
