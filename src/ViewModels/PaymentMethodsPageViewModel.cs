@@ -11,7 +11,7 @@ using System.Windows.Input;
 namespace MelviRia.ViewModels
 {
     /// <summary>
-    /// The saved cards, read from Settings each time the page is built.
+    /// The saved cards, read from Settings each time the page is built or shown again.
     /// </summary>
     public class PaymentMethodsPageViewModel : ViewModelBase
     {
@@ -23,6 +23,15 @@ namespace MelviRia.ViewModels
         {
             PaymentMethodsList = JsonConvert.DeserializeObject<ObservableCollection<PaymentMethodModel>>(Settings.SerializedPaymentMethods);
             GoToAddNewCardCommand = new DelegateCommand(async () => await GoToAddNewCard());
+        }
+
+        /// <summary>
+        /// The page is shown again after a card is added: the list is read again.
+        /// </summary>
+        public override void OnNavigatedTo(INavigationParameters parameters)
+        {
+            PaymentMethodsList = JsonConvert.DeserializeObject<ObservableCollection<PaymentMethodModel>>(Settings.SerializedPaymentMethods);
+            RaisePropertyChanged(nameof(PaymentMethodsList));
         }
 
         private async Task GoToAddNewCard()

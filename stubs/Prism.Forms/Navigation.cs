@@ -21,6 +21,7 @@ namespace Prism.Navigation
 
     public interface INavigatedAware
     {
+        void OnNavigatedTo(INavigationParameters parameters);
     }
 
     public interface INavigatingAware
@@ -98,22 +99,27 @@ namespace Prism.Navigation
                 await parentNavigation.PushAsync(created[0], animated);
             else
                 await AppNavigation.PushModalAsync(created[0], animated);
+
+            foreach (var page in created)
+                (page.BindingContext as INavigatedAware)?.OnNavigatedTo(parameters);
         }
 
         /// <summary>
         /// Pops this page from its NavigationPage, or, when it is modal, closes it with the modal
-        /// pages above it; the view model of each page closed is destroyed.
+        /// pages above it; the view model of each page closed is destroyed, and the view model of
+        /// the page shown again is told so.
         /// </summary>
         public async Task GoBackAsync()
         {
             if (_page?.Parent is NavigationPage navigationPage && navigationPage.Navigation.NavigationStack.Count > 1)
-            {
                 Destroy(await navigationPage.PopAsync());
-                return;
+            else
+            {
+                var root = _page == null ? null : PageUtilities.GetRootPage(_page);
+                while (root != null && AppNavigation.ModalStack.Contains(root))
+                    Destroy(await AppNavigation.PopModalAsync());
             }
-            var root = _page == null ? null : PageUtilities.GetRootPage(_page);
-            while (root != null && AppNavigation.ModalStack.Contains(root))
-                Destroy(await AppNavigation.PopModalAsync());
+            (PageUtilities.GetCurrentPage(Application.Current.MainPage).BindingContext as INavigatedAware)?.OnNavigatedTo(new NavigationParameters());
         }
 
         private static void Destroy(Page page)

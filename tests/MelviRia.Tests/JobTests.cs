@@ -360,13 +360,19 @@ namespace MelviRia.Tests
             Assert.Equal("", app.ViewModel.Subject);
         }
 
-        private void SaveCard(string number)
+        /// <summary>Adds a card from the page on screen, and returns to it.</summary>
+        private void SaveCard<TPage>(string number) where TPage : Page
         {
             app.Do("GoToAddNewCardCommand");
             app.UntilPage<AddNewCardPage>();
             app.Do("CardNumber=" + number, "ExpiryDate=12/29", "Cvv=987", "SaveCardCommand");
             app.UntilAlert("The card has been saved.");
+            app.UntilPage<TPage>();
         }
+
+        /// <summary>The cards the list on screen shows.</summary>
+        private string[] ListedCards() =>
+            app.OnMain(() => AppFixture.Descendants(app.Host.CurrentPage).OfType<ListView>().Single().ItemsSource.Cast<PaymentMethodModel>().Select(card => card.DisplayedTitle).ToArray());
 
         [Fact]
         public void Payment_methods_saves_a_valid_card_and_keeps_it()
@@ -374,17 +380,15 @@ namespace MelviRia.Tests
             app.SignIn(Mail());
             app.Do("GoToPaymentPageCommand");
             app.UntilPage<PaymentMethodsPage>();
-            SaveCard("4111111111111234");
-            app.UntilPage<PaymentMethodsPage>();
+            SaveCard<PaymentMethodsPage>("4111111111111234");
+            Assert.Equal(new[] { "•••• 1234" }, ListedCards());
             Assert.DoesNotContain("987", Settings.SerializedPaymentMethods);
             Assert.DoesNotContain("4111", Settings.SerializedPaymentMethods);
 
             app.Host.Restart();
             app.Do("GoToPaymentPageCommand");
             app.UntilPage<PaymentMethodsPage>();
-            var cards = ((IEnumerable)app.ViewModel.PaymentMethodsList).Cast<PaymentMethodModel>().ToArray();
-            Assert.Single(cards);
-            Assert.EndsWith("1234", cards[0].DisplayedTitle);
+            Assert.Equal(new[] { "•••• 1234" }, ListedCards());
 
             app.Do("GoToAddNewCardCommand");
             app.UntilPage<AddNewCardPage>();
@@ -401,13 +405,10 @@ namespace MelviRia.Tests
             app.UntilPage<LogInPage>();
             app.Do("GoBackCommand");
             app.SignIn(Mail());
-            app.Do("GoToPaymentPageCommand");
-            app.UntilPage<PaymentMethodsPage>();
-            SaveCard("5500000000005678");
-            app.Do("GoBackCommand");
-            app.UntilPage<MainPage>();
             app.Do("GoToRedeemPageCommand");
             app.UntilPage<RedeemPage>();
+            SaveCard<RedeemPage>("5500000000005678");
+            Assert.Equal(new[] { "•••• 5678" }, ListedCards());
 
             app.OnMain(() => { app.Host.CurrentPage.FindByName<ListView>("paymentsList").NotifyRowTapped(0); return 0; });
             app.UntilPage<CheckOutPagePage>();
