@@ -69,7 +69,8 @@ namespace FormsHost
         /// <summary>
         /// One line of input: "Name [argument]" runs that command of the page the user sees (or of
         /// a page holding it, such as the side menu), "Name=value" sets a value the page binds,
-        /// "network on|off" switches the device's network, "tap list row" taps a row of the named list.
+        /// "network on|off" switches the device's network, "tap list row" taps a row of the named list,
+        /// "back" is the device's back key.
         /// </summary>
         public void Execute(string line)
         {
@@ -81,6 +82,17 @@ namespace FormsHost
                 if (words[0] == "network")
                 {
                     Xamarin.Essentials.Connectivity.Switch(words.ElementAtOrDefault(1) == "off" ? Xamarin.Essentials.NetworkAccess.None : Xamarin.Essentials.NetworkAccess.Internet);
+                    return;
+                }
+                if (words[0] == "back")
+                {
+                    // Unhandled by the page, the device's back key pops its navigation stack, else the top modal page.
+                    if (CurrentPage.SendBackButtonPressed())
+                        return;
+                    if (CurrentPage.Parent is NavigationPage navigationPage && navigationPage.Navigation.NavigationStack.Count > 1)
+                        navigationPage.PopAsync();
+                    else if (App.MainPage.Navigation.ModalStack.Count > 0)
+                        App.MainPage.Navigation.PopModalAsync();
                     return;
                 }
                 if (words[0] == "tap")

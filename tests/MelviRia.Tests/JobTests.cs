@@ -97,10 +97,11 @@ namespace MelviRia.Tests
             app.UntilPage<LogInPage>();
             app.Do("GoToForgetPasswordCommand");
             app.UntilPage<ResetPasswordPage>();
-            app.Do("GoBackCommand");
+            app.Do("back");
+            app.UntilPage<LogInPage>();
             app.Do("GoToSignupPageCommand");
             app.UntilPage<RegistrationPage>();
-            app.Do("GoBackCommand");
+            app.Do("back");
             app.UntilPage<LogInPage>();
 
             app.Do("Mail=abc", "Pass=secret1", "LoginCommand");
@@ -160,6 +161,7 @@ namespace MelviRia.Tests
             app.UntilPage<ProfilePage>();
             app.Do("GoToChangePasswordPageCommand");
             app.UntilPage<ResetPasswordPage>();
+            Assert.Equal("Mail", app.OnMain(() => AppFixture.Descendants(app.Host.CurrentPage).OfType<Entry>().First().Placeholder));
 
             app.Do("Mail=" + mail, "Pass=abc", "NewPass=newpass1", "LoadingCommand");
             app.UntilAlert("Please check the data you entered.");
@@ -382,6 +384,8 @@ namespace MelviRia.Tests
             app.UntilPage<PaymentMethodsPage>();
             SaveCard<PaymentMethodsPage>("4111111111111234");
             Assert.Equal(new[] { "•••• 1234" }, ListedCards());
+            app.Do("back");
+            app.UntilPage<MainPage>();
             Assert.DoesNotContain("987", Settings.SerializedPaymentMethods);
             Assert.DoesNotContain("4111", Settings.SerializedPaymentMethods);
 
