@@ -11,7 +11,7 @@ using System.Windows.Input;
 namespace MelviRia.ViewModels
 {
     /// <summary>
-    /// The saved cards, read from Settings each time the page is built or shown again.
+    /// The saved cards, read from Settings each time the page is shown.
     /// </summary>
     public class PaymentMethodsPageViewModel : ViewModelBase
     {
@@ -21,12 +21,11 @@ namespace MelviRia.ViewModels
 
         public PaymentMethodsPageViewModel(INavigationService navigationService, IPageDialogService pageDialogService) : base(navigationService, pageDialogService)
         {
-            PaymentMethodsList = JsonConvert.DeserializeObject<ObservableCollection<PaymentMethodModel>>(Settings.SerializedPaymentMethods);
             GoToAddNewCardCommand = new DelegateCommand(async () => await GoToAddNewCard());
         }
 
         /// <summary>
-        /// The page is shown again after a card is added: the list is read again.
+        /// Called when the page is opened and when it is shown again, after a card is added.
         /// </summary>
         public override void OnNavigatedTo(INavigationParameters parameters)
         {
