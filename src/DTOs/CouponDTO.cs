@@ -18,6 +18,12 @@ namespace MelviRia.DTOs
 
         public DateTime ValidTo { get; set; }
 
+        public int Quantity { get; set; }
+
+        public string Category { get; set; }
+
+        public int DiscountPercentage { get; set; }
+
         public DateTime CreatedDate { get; set; }
 
         public int IsDeleted { get; set; }

@@ -164,8 +164,8 @@ namespace MelviRia.ViewModels
         private async Task GoToCopounInfoPage()
         {
             // Both strings must be non-blank and at least 4 characters long. ValidFrom is a
-            // non-nullable DateTime, so its ToString checks always pass and the dates are never
-            // actually validated.
+            // non-nullable DateTime, so its ToString checks always pass; the end date may not come
+            // before the start date.
             if (
                 string.IsNullOrEmpty(this.OfferDescription)
                 || string.IsNullOrWhiteSpace(this.OfferDescription)
@@ -176,6 +176,7 @@ namespace MelviRia.ViewModels
                 || string.IsNullOrEmpty(this.ValidFrom.ToString())
                 || string.IsNullOrWhiteSpace(this.ValidFrom.ToString())
                 || this.CouponTitle?.Length < 4
+                || this.ValidTo < this.ValidFrom
                 )
             {
                 // The alert is not awaited, so the method returns while the dialog is still
@@ -190,12 +191,14 @@ namespace MelviRia.ViewModels
 
 
             // A new coupon replaces the shared CurrentCoupon, which the preview page reads.
-            // Quantity, category and discount are not copied into it.
             CurrentCoupon = new CouponDTO();
             CurrentCoupon.Description = this.OfferDescription;
             CurrentCoupon.Title = this.CouponTitle;
             CurrentCoupon.ValidFrom = this.ValidFrom;
             CurrentCoupon.ValidTo = this.ValidTo;
+            CurrentCoupon.Quantity = this.Quantity;
+            CurrentCoupon.Category = this.SelectedCategory;
+            CurrentCoupon.DiscountPercentage = this.DiscountPercentage;
             await NavigationService.NavigateAsync("AddCopounInfoPage");
         }
 

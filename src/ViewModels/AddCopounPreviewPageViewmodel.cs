@@ -92,6 +92,9 @@ namespace MelviRia.ViewModels
                     TitleFr = "TitleFr",
                     ValidFrom = CurrentCoupon.ValidFrom,
                     ValidTo = CurrentCoupon.ValidTo,
+                    Quantity = CurrentCoupon.Quantity,
+                    Category = CurrentCoupon.Category,
+                    DiscountPercentage = CurrentCoupon.DiscountPercentage,
                     CreatedDate = DateTime.Now,
                     MerchantID = JsonConvert.DeserializeObject<MerchantDTO>(Settings.SerializedMerchant).ID
 

@@ -73,11 +73,11 @@ namespace MelviRia.ViewModels
                     return;
                 }
 
-                // Mail, Pass and NewPass each need at least 4 characters and may not be null or
-                // whitespace only.
+                // Mail, Pass and NewPass each need at least 4 characters (NewPass once trimmed) and
+                // may not be null or whitespace only.
                 if (string.IsNullOrEmpty(Mail) || string.IsNullOrWhiteSpace(Mail) || Mail?.Length < 4||
                     string.IsNullOrEmpty(Pass) || string.IsNullOrWhiteSpace(Pass) || Pass?.Length < 4 ||
-                    string.IsNullOrEmpty(NewPass) || string.IsNullOrWhiteSpace(NewPass) || NewPass?.Length < 4)
+                    string.IsNullOrEmpty(NewPass) || string.IsNullOrWhiteSpace(NewPass) || NewPass?.Trim().Length < 4)
                 {
                     IsLoading = false;
                     PageDialogService.DisplayAlertAsync(CurrentResourceManager.GetString("AppName", new System.Globalization.CultureInfo(AppCurrentLanguage)),
@@ -87,8 +87,7 @@ namespace MelviRia.ViewModels
                 }
 
                 IRegisterService apiService = RestService.For<IRegisterService>(ConstantValues.TeltenoServiceUrl);
-                // Only NewPass is trimmed, and only after the length check on the untrimmed text.
-                // "  ab  " passes with length 6 and is sent as "ab". Mail and Pass go as typed.
+                // Only NewPass is trimmed, as its length check was; Mail and Pass go as typed.
                 var Task = await apiService.MerchantChangePassword(new ChangePasswordDTO
                 {
                     Email = Mail,

@@ -25,6 +25,7 @@ namespace MelviRia.ViewModels
         private string _title;
         private bool _isLoading;
         private FlowDirection _appFlowDirection;
+        private NetworkAccess _networkAccess = Connectivity.NetworkAccess;
 
         protected INavigationService NavigationService { get; private set; }
         protected IPageDialogService PageDialogService { get; private set; }
@@ -93,14 +94,17 @@ namespace MelviRia.ViewModels
         }
         /// <summary>
         /// async void because it is an event handler, so exceptions here are not caught. Losing
-        /// internet opens NoInternetPage modally, and regaining it goes back one page, whatever is
-        /// on top. Every live view model reacts, so several instances each navigate.
+        /// internet opens NoInternetPage modally, and regaining it after it was lost goes back one
+        /// page, whatever is on top; a change that keeps internet access moves nothing. Every live
+        /// view model reacts, so several instances each navigate.
         /// </summary>
         private async void Connectivity_ConnectivityChanged(object sender, ConnectivityChangedEventArgs e)
         {
+            var hadInternet = _networkAccess == NetworkAccess.Internet;
+            _networkAccess = e.NetworkAccess;
             if (e.NetworkAccess != NetworkAccess.Internet)
                 await NavigationService.NavigateAsync("NoInternetPage", null, useModalNavigation: true);
-            else
+            else if (!hadInternet)
                 await NavigationService.GoBackAsync();
         }
 

@@ -258,6 +258,7 @@ namespace MelviRia.Tests
             var coupon = app.Service.Holding("coupons").Single(item => (string)item["title"] == "Winter sale");
             Assert.Equal("Coats at half price", (string)coupon["description"]);
             Assert.StartsWith("2026-12-20", (string)coupon["validFrom"]);
+            Assert.Equal((1, "Categories002", 20), ((int)coupon["quantity"], (string)coupon["category"], (int)coupon["discountPercentage"]));
             var merchantId = (int)app.Service.Holding("merchants").Single(merchant => (string)merchant["contactPersonMail"] == Settings.Mail)["id"];
             Assert.Equal(merchantId, (int)coupon["merchantID"]);
         }
@@ -441,6 +442,12 @@ namespace MelviRia.Tests
         [Fact]
         public void Losing_the_network_opens_the_offline_page_until_it_is_back()
         {
+            app.Do("GoToAccountVerificationPageCommand");
+            app.UntilPage<AccountVerification>();
+            app.Do("network on");
+            app.Until(() => true, "the change handled");
+            Assert.IsType<AccountVerification>(app.Current);
+
             app.Do("network off");
             app.UntilPage<NoInternetPage>();
             app.Do("network on");
