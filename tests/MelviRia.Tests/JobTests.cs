@@ -445,7 +445,6 @@ namespace MelviRia.Tests
             app.Do("GoToAccountVerificationPageCommand");
             app.UntilPage<AccountVerification>();
             app.Do("network on");
-            app.Until(() => true, "the change handled");
             Assert.IsType<AccountVerification>(app.Current);
 
             app.Do("network off");
