@@ -119,8 +119,8 @@ namespace MelviRia.ViewModels
         }
         public ICommand ShowOfferCategoryCommand { get; set; }
         public ICommand GoToCopounInfoPageCommand { get; set; }
-        public ICommand DeleteQuantityCommand { get; set; }
         public ICommand AddQuantityCommand { get; set; }
+        public ICommand DeleteQuantityCommand { get; set; }
         public ICommand DiscountMinCommand { get; set; }
         public ICommand DiscountPlusCommand { get; set; }
         #endregion
@@ -150,8 +150,8 @@ namespace MelviRia.ViewModels
         {
             ShowOfferCategoryCommand = new DelegateCommand(() => ShowOfferCategory());
             GoToCopounInfoPageCommand = new DelegateCommand(async () => await GoToCopounInfoPage());
-            DeleteQuantityCommand = new DelegateCommand(() => DeleteQuantity());
             AddQuantityCommand = new DelegateCommand(() => AddQuantity());
+            DeleteQuantityCommand = new DelegateCommand(() => DeleteQuantity());
             DiscountMinCommand = new DelegateCommand(() => DiscountMin());
             DiscountPlusCommand = new DelegateCommand(() => DiscountPlus());
 
@@ -209,18 +209,17 @@ namespace MelviRia.ViewModels
         }
 
         /// <summary>
-        /// Despite its name, this command increases the quantity by one and has no upper bound.
+        /// Increases the quantity by one, with no upper bound.
         /// </summary>
-        private void DeleteQuantity()
+        private void AddQuantity()
         {
             Quantity = Quantity + 1;
         }
 
         /// <summary>
-        /// Despite its name, this command decreases the quantity, stopping at 1. A quantity of 0 or
-        /// below is left unchanged.
+        /// Decreases the quantity, stopping at 1. A quantity of 0 or below is left unchanged.
         /// </summary>
-        private void AddQuantity()
+        private void DeleteQuantity()
         {
             if (Quantity <= 1)
                 return;

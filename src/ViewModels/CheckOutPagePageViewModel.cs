@@ -8,8 +8,7 @@ using System.Windows.Input;
 namespace MelviRia.ViewModels
 {
     /// <summary>
-    /// Checkout with the card chosen on RedeemPage. As on AddCopounPage, the page's "-" is bound to
-    /// AddQuantityCommand and its "+" to DeleteQuantityCommand.
+    /// Checkout with the card chosen on RedeemPage.
     /// </summary>
     public class CheckOutPagePageViewModel : ViewModelBase
     {
@@ -28,15 +27,15 @@ namespace MelviRia.ViewModels
             set { SetProperty(ref _quantity, value); }
         }
 
-        public ICommand AddQuantityCommand { get; set; }
         public ICommand DeleteQuantityCommand { get; set; }
+        public ICommand AddQuantityCommand { get; set; }
         public ICommand SwithPaymentCommand { get; set; }
         public ICommand GoToPaymentMethodsCommand { get; set; }
 
         public CheckOutPagePageViewModel(INavigationService navigationService, IPageDialogService pageDialogService) : base(navigationService, pageDialogService)
         {
-            AddQuantityCommand = new DelegateCommand(() => { if (Quantity > 1) Quantity--; });
-            DeleteQuantityCommand = new DelegateCommand(() => Quantity++);
+            DeleteQuantityCommand = new DelegateCommand(() => { if (Quantity > 1) Quantity--; });
+            AddQuantityCommand = new DelegateCommand(() => Quantity++);
             SwithPaymentCommand = new DelegateCommand(async () => await SwithPayment());
             GoToPaymentMethodsCommand = GoBackCommand;
         }

@@ -237,7 +237,7 @@ namespace MelviRia.Tests
             app.OnMain(() => { picker.SelectedItem = "Categories002"; picker.ClickOk(); return 0; });
             Assert.Equal("Categories002", app.ViewModel.SelectedCategory);
             Assert.False(app.OnMain(() => picker.IsOpen));
-            app.Do("DeleteQuantityCommand", "DeleteQuantityCommand", "AddQuantityCommand", "DiscountPlusCommand");
+            app.Do("AddQuantityCommand", "AddQuantityCommand", "DeleteQuantityCommand", "DiscountPlusCommand");
             Assert.Equal(1, app.ViewModel.Quantity);
             Assert.Equal(20, app.ViewModel.DiscountPercentage);
             Assert.Equal(160d, app.ViewModel.FinalPriceWithDiscount);
@@ -419,9 +419,9 @@ namespace MelviRia.Tests
             app.UntilPage<CheckOutPagePage>();
             Assert.EndsWith("5678", (string)app.ViewModel.SelectedPaymentMethod.DisplayedTitle);
             Assert.Equal(1, app.ViewModel.Quantity);
-            app.Do("AddQuantityCommand");
+            app.Do("DeleteQuantityCommand");
             Assert.Equal(1, app.ViewModel.Quantity);
-            app.Do("DeleteQuantityCommand", "DeleteQuantityCommand", "AddQuantityCommand");
+            app.Do("AddQuantityCommand", "AddQuantityCommand", "DeleteQuantityCommand");
             Assert.Equal(2, app.ViewModel.Quantity);
             app.Do("SwithPaymentCommand");
             app.UntilPage<RedeemPage>();

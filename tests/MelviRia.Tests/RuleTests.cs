@@ -82,9 +82,9 @@ namespace MelviRia.Tests
             app.Do("DiscountMinCommand");
             Assert.Equal((70, 60d), (coupon.DiscountPercentage, coupon.FinalPriceWithDiscount));
 
-            app.Do("AddQuantityCommand");
+            app.Do("DeleteQuantityCommand");
             Assert.Equal(0, coupon.Quantity);
-            app.Do("DeleteQuantityCommand", "DeleteQuantityCommand", "AddQuantityCommand", "AddQuantityCommand");
+            app.Do("AddQuantityCommand", "AddQuantityCommand", "DeleteQuantityCommand", "DeleteQuantityCommand");
             Assert.Equal(1, coupon.Quantity);
         }
 
