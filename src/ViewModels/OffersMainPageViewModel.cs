@@ -67,7 +67,7 @@ namespace MelviRia.ViewModels
 
         public ICommand LoadingCommand { get; set; }
 
-        public ICommand EditCouponCommand { get; set; }
+        public ICommand DeleteCouponCommand { get; set; }
 
         #endregion
 
@@ -83,9 +83,9 @@ namespace MelviRia.ViewModels
                 await Loading();
             });
 
-            EditCouponCommand = new DelegateCommand(async () =>
+            DeleteCouponCommand = new DelegateCommand(async () =>
             {
-                await EditCoupon();
+                await DeleteCoupon();
             });
 
 
@@ -166,7 +166,7 @@ namespace MelviRia.ViewModels
         /// Deletes SelectedFromActive on the server, so it must be set before the command runs.
         /// Success needs both a non-error response and a true result.
         /// </summary>
-        private async Task EditCoupon()
+        private async Task DeleteCoupon()
         {
             try
             {

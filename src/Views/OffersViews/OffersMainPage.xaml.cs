@@ -272,7 +272,7 @@ namespace MelviRia.Views.OffersViews
         }
 
         /// <summary>
-        /// The active coupon card, whose Delete runs the list's EditCouponCommand.
+        /// The active coupon card, whose Delete runs the list's DeleteCouponCommand.
         /// </summary>
         private sealed class ActiveOffersTemplate
         {
@@ -435,11 +435,11 @@ namespace MelviRia.Views.OffersViews
 
                     // The recognizer is attached to the whole stack, so tapping either the icon or the
                     // label fires the command.
-                    TapGestureRecognizer editTap = new TapGestureRecognizer();
+                    TapGestureRecognizer deleteTap = new TapGestureRecognizer();
                     // The source is the list itself, so the path reads the command from the list's
                     // BindingContext rather than from the row's offer. Without the source,
-                    // "EditCouponCommand" would be looked up on the offer item.
-                    editTap.SetBinding(TapGestureRecognizer.CommandProperty, new Binding("BindingContext.EditCouponCommand", source: root.activeOffersUIList));
+                    // "DeleteCouponCommand" would be looked up on the offer item.
+                    deleteTap.SetBinding(TapGestureRecognizer.CommandProperty, new Binding("BindingContext.DeleteCouponCommand", source: root.activeOffersUIList));
 
                     grid2.Children.Add(new StackLayout {
                         Margin = new Thickness(0),
@@ -448,7 +448,7 @@ namespace MelviRia.Views.OffersViews
                         Orientation = StackOrientation.Horizontal,
                         Spacing = 3,
                         VerticalOptions = LayoutOptions.CenterAndExpand,
-                        GestureRecognizers = { editTap },
+                        GestureRecognizers = { deleteTap },
                        Children = {
                             new Image {  Aspect = Aspect.AspectFit,
                                                 Source = "design.png"},
