@@ -42,7 +42,7 @@ namespace MelviRia.ViewModels
         #region Constructors
         public AddCopounInfoPageViewModel(INavigationService navigationService, IPageDialogService pageDialogService) : base(navigationService, pageDialogService)
         {
-            initCommands();
+            InitCommands();
 
         }
 
@@ -52,7 +52,7 @@ namespace MelviRia.ViewModels
 
         #region Methods
 
-        private void initCommands()
+        private void InitCommands()
         {
             GoToAddCopounTermsPageCommand = new DelegateCommand(async () => await GoToAddCopounTermsPage());
         }

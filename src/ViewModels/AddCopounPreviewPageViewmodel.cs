@@ -45,14 +45,14 @@ namespace MelviRia.ViewModels
         #region Constructors
         public AddCopounPreviewPageViewModel(INavigationService navigationService, IPageDialogService pageDialogService) : base(navigationService, pageDialogService)
         {
-            initCommand();
+            InitCommand();
         }
         #endregion
 
 
         #region Methods
 
-        private void initCommand()
+        private void InitCommand()
         {
             SubmitCouponCommand = new DelegateCommand(async () => await SubmitCoupon());
             SaveCouponToDraftCommand = new DelegateCommand(() => SaveCouponToDraft());
@@ -79,7 +79,7 @@ namespace MelviRia.ViewModels
                     PageDialogService.DisplayAlertAsync(CurrentResourceManager.GetString("AppName", new CultureInfo(AppCurrentLanguage)), CurrentResourceManager.GetString("InvalidDataMSG", new CultureInfo(AppCurrentLanguage)), CurrentResourceManager.GetString("CancelTitle", new CultureInfo(AppCurrentLanguage)));
                     return;
                 }
-                var repsonse = RestService.For<ICouponService>(ConstantValues.TeltenoServiceUrl);
+                var apiService = RestService.For<ICouponService>(ConstantValues.TeltenoServiceUrl);
                 // A fresh DTO is built from CurrentCoupon with fixed English and French titles,
                 // IsDeleted set to 0, and a local creation time. MerchantID comes from the
                 // merchant stored at login.
@@ -99,7 +99,7 @@ namespace MelviRia.ViewModels
                     MerchantID = JsonConvert.DeserializeObject<MerchantDTO>(Settings.SerializedMerchant).ID
 
                 };
-                var result = await repsonse.AddNewCoupon(couponDTO);
+                var result = await apiService.AddNewCoupon(couponDTO);
                 // Success requires a non-null response that is not an error and has a true Result;
                 // any other outcome goes to the error page.
                 if (result != null && !result.IsError && result.Result)

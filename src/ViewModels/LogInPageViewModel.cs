@@ -116,8 +116,8 @@ namespace MelviRia.ViewModels
                     PageDialogService.DisplayAlertAsync(CurrentResourceManager.GetString("AppName", new CultureInfo(AppCurrentLanguage)), CurrentResourceManager.GetString("InvalidDataMSG", new CultureInfo(AppCurrentLanguage)), CurrentResourceManager.GetString("CancelTitle", new CultureInfo(AppCurrentLanguage)));
                     return;
                 }
-                var repsonse = RestService.For<IRegisterService>(ConstantValues.TeltenoServiceUrl);
-                var result = await repsonse.MerchantLogin(new LoginDTO
+                var apiService = RestService.For<IRegisterService>(ConstantValues.TeltenoServiceUrl);
+                var result = await apiService.MerchantLogin(new LoginDTO
                 {
                     Email = this.Mail.Trim(),
                     Password = this.Pass.Trim()

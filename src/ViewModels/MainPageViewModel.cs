@@ -42,7 +42,7 @@ namespace MelviRia.ViewModels
 
         public MainPageViewModel(INavigationService navigationService, IPageDialogService pageDialogService) : base(navigationService, pageDialogService)
         {
-            InitiCommands();
+            InitCommands();
         }
 
         #endregion
@@ -52,7 +52,7 @@ namespace MelviRia.ViewModels
         /// <summary>
         /// Called once from the constructor, so every command exists before the view binds to it.
         /// </summary>
-        private void InitiCommands()
+        private void InitCommands()
         {
             GoToOffersPageCommand = new DelegateCommand(async () =>
             {

@@ -88,7 +88,7 @@ namespace MelviRia.ViewModels
 
                 IRegisterService apiService = RestService.For<IRegisterService>(ConstantValues.TeltenoServiceUrl);
                 // Only NewPass is trimmed, as its length check was; Mail and Pass go as typed.
-                var Task = await apiService.MerchantChangePassword(new ChangePasswordDTO
+                var result = await apiService.MerchantChangePassword(new ChangePasswordDTO
                 {
                     Email = Mail,
                     OldPassword = Pass,
@@ -97,7 +97,7 @@ namespace MelviRia.ViewModels
 
                 // A null response or a false Result goes to AuthenticationFailPage modally, not to
                 // the general error page.
-                if (Task != null && Task.Result)
+                if (result != null && result.Result)
                 {
                     // Clears the stored session before LogInPage opens, so the app no longer holds
                     // the old login.
