@@ -297,7 +297,7 @@ namespace MelviRia.Views.OffersViews
                            new RowDefinition { Height = GridLength.Auto}
                            }};
 
-                    Grid grid = new Grid { VerticalOptions = LayoutOptions.Start,
+                    Grid contentGrid = new Grid { VerticalOptions = LayoutOptions.Start,
                         ColumnDefinitions = {
                         new ColumnDefinition { Width = new GridLength(100)},
                         new ColumnDefinition { Width = GridLength.Star},
@@ -308,13 +308,13 @@ namespace MelviRia.Views.OffersViews
                     // time, and silently.
                     itemImage.SetBinding(Image.SourceProperty, "ItemImage");
 
-                    Frame image = new Frame { Padding = new Thickness(0),  BorderColor = Color.Gray,  CornerRadius = 6,  Margin = new Thickness(3),
+                    Frame imageFrame = new Frame { Padding = new Thickness(0),  BorderColor = Color.Gray,  CornerRadius = 6,  Margin = new Thickness(3),
                         Content = itemImage
                     };
 
-                    grid.Children.Add(image, 0, 0);
+                    contentGrid.Children.Add(imageFrame, 0, 0);
 
-                    Grid grid1 = new Grid();
+                    Grid detailsGrid = new Grid();
 
                     Label title = new Label {
                             FontAttributes = FontAttributes.Bold,
@@ -329,7 +329,7 @@ namespace MelviRia.Views.OffersViews
                     // Tail truncation keeps a long title on one line inside the star column.
                     title.SetBinding(Label.TextProperty, "Title");
 
-                    grid1.Children.Add(title, 0, 0);
+                    detailsGrid.Children.Add(title, 0, 0);
 
                     Label merchantId = new Label {
                             FontSize = Device.GetNamedSize(NamedSize.Small, typeof(Label)),
@@ -339,7 +339,7 @@ namespace MelviRia.Views.OffersViews
                             VerticalOptions = LayoutOptions.CenterAndExpand };
                     merchantId.SetBinding(Label.TextProperty, "MerchantID");
 
-                    grid1.Children.Add(new StackLayout {
+                    detailsGrid.Children.Add(new StackLayout {
                             Margin = new Thickness(0,5),
                             HorizontalOptions = LayoutOptions.FillAndExpand,
                             Orientation = StackOrientation.Horizontal,
@@ -364,11 +364,11 @@ namespace MelviRia.Views.OffersViews
                          }, 0, 1);
 
                     // The details stack sits beside the picture in row 0 of the inner grid.
-                    grid.Children.Add(grid1, 1, 0);
+                    contentGrid.Children.Add(detailsGrid, 1, 0);
 
 
                     // With no position given, this goes into row 0, column 0 of the card.
-                    main.Children.Add(grid);
+                    main.Children.Add(contentGrid);
 
                     // This is a one-unit accent rule between the offer content and the stats row.
                     BoxView boxView = new BoxView { Margin = new Thickness(0,2), HeightRequest = 1, Color = (Color)Application.Current.Resources["AccentColor"],  HorizontalOptions = LayoutOptions.FillAndExpand,  VerticalOptions = LayoutOptions.Center };
@@ -377,7 +377,7 @@ namespace MelviRia.Views.OffersViews
 
                     // No column definitions are given, so the four stacks added at columns 0–3 are
                     // laid out side by side by the grid.
-                    Grid grid2 = new Grid {
+                    Grid infoGrid = new Grid {
                         Margin = new Thickness(20,8),
                         Padding = new Thickness(0),
                         ColumnSpacing = 2,
@@ -385,7 +385,7 @@ namespace MelviRia.Views.OffersViews
                         RowSpacing = 0,
                         VerticalOptions = LayoutOptions.Start};
 
-                    grid2.Children.Add(new StackLayout {
+                    infoGrid.Children.Add(new StackLayout {
                         Margin = new Thickness(0),
                         Padding = new Thickness(2),
                         HorizontalOptions = LayoutOptions.FillAndExpand,
@@ -401,7 +401,7 @@ namespace MelviRia.Views.OffersViews
                             new Label {
                                             FontSize = 7, Text = "1253",TextColor= (Color)Application.Current.Resources["AccentColor"]}}}, 0, 0);
 
-                    grid2.Children.Add(new StackLayout {
+                    infoGrid.Children.Add(new StackLayout {
                         Margin = new Thickness(0),
                         Padding = new Thickness(2),
                         HorizontalOptions = LayoutOptions.FillAndExpand,
@@ -419,7 +419,7 @@ namespace MelviRia.Views.OffersViews
                                             FontSize = 7,
                                             Text = "123",TextColor= (Color)Application.Current.Resources["AccentColor"]}}}, 1, 0);
 
-                    grid2.Children.Add(new StackLayout {
+                    infoGrid.Children.Add(new StackLayout {
                         Margin = new Thickness(0),
                         Padding = new Thickness(2),
                         HorizontalOptions = LayoutOptions.EndAndExpand,
@@ -441,7 +441,7 @@ namespace MelviRia.Views.OffersViews
                     // "DeleteCouponCommand" would be looked up on the offer item.
                     deleteTap.SetBinding(TapGestureRecognizer.CommandProperty, new Binding("BindingContext.DeleteCouponCommand", source: root.activeOffersUIList));
 
-                    grid2.Children.Add(new StackLayout {
+                    infoGrid.Children.Add(new StackLayout {
                         Margin = new Thickness(0),
                         Padding = new Thickness(2),
                         HorizontalOptions = LayoutOptions.EndAndExpand,
@@ -458,7 +458,7 @@ namespace MelviRia.Views.OffersViews
                                             Text = "Delete"}}}, 3, 0);
 
 
-                     main.Children.Add(grid2, 0, 2);
+                     main.Children.Add(infoGrid, 0, 2);
 
                     // The 8/5 margin sets the horizontal and vertical gap between cards. The white
                     // frame with radius 12 gives each card its rounded background.
@@ -625,7 +625,7 @@ namespace MelviRia.Views.OffersViews
             internal object LoadDataTemplate()
             {
                 // =========== View Cell 
-                var _v2 = new ViewCell();
+                var viewCell = new ViewCell();
 
                 // =========== holder 
                 var Holder = new Frame
@@ -990,10 +990,10 @@ namespace MelviRia.Views.OffersViews
                 Holder.Content = MainHolder;
 
                 // The cell shows the framed card as its only view.
-                _v2.View = Holder;
+                viewCell.View = Holder;
 
                 // Returned as object to fit the DataTemplate factory signature.
-                return _v2;
+                return viewCell;
             }
         }
     }
