@@ -15,7 +15,7 @@ using Xunit;
 namespace MelviRia.Tests
 {
     /// <summary>
-    /// The rules the jobs rest on: input checks, steps and bounds, direction, and the error paths.
+    /// The rules the features rest on: input checks, steps and bounds, direction, and the error paths.
     /// </summary>
     [Collection("app")]
     public class RuleTests

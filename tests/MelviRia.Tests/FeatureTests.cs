@@ -22,14 +22,14 @@ using Xunit;
 namespace MelviRia.Tests
 {
     /// <summary>
-    /// One test a job of the app, driven as a user does on the app the host has started.
+    /// One test a feature of the app, driven as a user does on the app the host has started.
     /// </summary>
     [Collection("app")]
-    public class JobTests
+    public class FeatureTests
     {
         private readonly AppFixture app;
 
-        public JobTests(AppFixture fixture)
+        public FeatureTests(AppFixture fixture)
         {
             app = fixture;
             app.Reset();
